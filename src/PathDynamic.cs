@@ -204,7 +204,8 @@ public class PathDynamic : MonoBehaviour {
             }
             count++;
         }
-		if (other.tag == "Border") {
+		// flag is cleared by the first crash, so a second border in the same run changes nothing.
+		if (other.tag == "Border" && flag) {
 			Collide_Partical.SetActive(true);
 			if(MenuSystem.int_Volume == 1){GameObject.FindGameObjectWithTag("audio_Collide").GetComponent<AudioSource>().Play();}
             // Died only ever moves from 0 to 1.

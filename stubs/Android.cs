@@ -1,0 +1,30 @@
+// Stand-in for Unity's bridge to Java (AndroidJavaClass, AndroidJavaObject) as the ad SDK bridge
+// uses it. The Android side is an ad service, which is not rebuilt: each call is printed as
+// "Android: METHOD(ARGS)" and kept in order. It answers nothing; the host answers as the SDK would,
+// by SendMessage to the object "UnLockSDKController".
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    public class AndroidJavaObject
+    {
+        /// <summary>Every call made, in order, as "METHOD(ARGS)" (not in Unity).</summary>
+        public static readonly List<string> Calls = new List<string>();
+
+        public void Call(string methodName, params object[] args)
+        {
+            string call = methodName + "(" + string.Join(", ", args) + ")";
+            Calls.Add(call);
+            Debug.Log("Android: " + call);
+        }
+    }
+
+    public class AndroidJavaClass : AndroidJavaObject
+    {
+        public AndroidJavaClass(string className)
+        {
+        }
+
+        public T GetStatic<T>(string fieldName) where T : AndroidJavaObject, new() => new T();
+    }
+}
