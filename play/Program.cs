@@ -162,7 +162,11 @@ public static class Program
     static void Show(string prefix)
     {
         var groups = Engine.Objects.Where(o => o.activeSelf && o.name.StartsWith(prefix))
-            .GroupBy(o => o.name.EndsWith("(Clone)") ? o.name : (object)o);
+            .GroupBy(o => o.name.EndsWith("(Clone)") ? o.name : (object)o).ToList();
+        if (groups.Count == 0)
+        {
+            Console.WriteLine("no active object " + prefix);
+        }
         foreach (var group in groups)
         {
             var o = group.Last();
