@@ -78,6 +78,7 @@ public class MenuControl : MonoBehaviour
     }
 	public void onRestart ()
 	{
+		PathDynamic.ispowerBolt = false;
 		int IsSound = PlayerPrefs.GetInt ("IsSound");
 		if (IsSound == 0) {
 			Menusound.GetComponent<AudioSource> ().GetComponent<AudioSource>().Play ();

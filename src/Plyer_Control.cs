@@ -7,8 +7,8 @@ using System.Collections;
 /// </summary>
 public class Plyer_Control : MonoBehaviour {
 	/// <summary>
-	/// These fields are static, so they keep their values across scene loads unless they are set
-	/// again.
+	/// These fields are static, so they outlive a scene load; Start sets the heading again for each
+	/// run.
 	/// </summary>
 	public static bool TriggerUp=true,TriggerRight,IsGameon=true;
 	public GameObject Trail; public	GameObject shadow;
@@ -25,9 +25,11 @@ public class Plyer_Control : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 
-		// Resets the static speed, because a value changed in the previous round would otherwise
-		// carry over.
+		// Resets the static speed and heading, because values changed in the previous round would
+		// otherwise carry over.
 		turnSpeed = 6;
+		TriggerUp = true;
+		TriggerRight = false;
 		int id=PlayerPrefs.GetInt("CarSelect");
 
 		Car.GetComponent<SpriteRenderer>().sprite=CarSelected.Instance.carSelectSprite;

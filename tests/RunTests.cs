@@ -166,6 +166,19 @@ public class RunTests : GameTest
     }
 
     [Fact]
+    public void ARestartAfterACrashHeadingRightUnderPowerRedStartsAsTheFirstRunDoes()
+    {
+        ToGame();
+        Play("tap", "enter PowerRed", "enter Corner1");
+        Assert.Equal(new Vector2(9, 0), Velocity);
+        Play("enter Border", "click MenuControl onRestart", "frames 1", "tap");
+        Assert.Equal("$0", TextOf("Score"));
+        Assert.Equal(new Vector2(0, 6), Velocity);
+        Play("tap");
+        Assert.Equal(new Vector2(6, 0), Velocity);
+    }
+
+    [Fact]
     public void PauseResumeRestartAndHome()
     {
         ToGame();
