@@ -40,6 +40,8 @@ public class Main : MonoBehaviour
 		// CarSelect indexes trailParticle directly, so it must stay below the array length; the
 		// default of 0 picks the first trail.
 		trailParticle[PlayerPrefs.GetInt("CarSelect")].SetActive(true);
+		CarSelected.Instance.carSelectSprite = CarSprite[PlayerPrefs.GetInt("CarSelect")];
+		UnLockSDKController.InitUnLockSDKController();
 	}
 	
 	// Update is called once per frame

@@ -118,6 +118,7 @@ public	Sprite[] Cars,Hower;
 		// A locked car does nothing.
 		if (Best >=count *1000) { 
 			PlayerPrefs.SetInt ("CarSelect", count);
+			CarSelected.Instance.carSelectSprite = Cars [count];
 			
 			Transition.SetActive(true);
 
@@ -129,6 +130,7 @@ public	Sprite[] Cars,Hower;
 		
 		{
 			PlayerPrefs.SetInt ("CarSelect", count);
+			CarSelected.Instance.carSelectSprite = Cars [count];
 
 			Transition.SetActive(true);
 			

@@ -161,6 +161,24 @@ public class TitleTests : GameTest
     }
 
     [Fact]
+    public void ARunFromTheTitleHasTheChosenCarAndReportsToTheAdSdk()
+    {
+        PlayerPrefs.SetInt("Best", 2500);
+        Open("Menu1");
+        Play("click Main onPlay", "frames 12", "click SelectionController onRight", "click SelectionController onRight",
+            "click SelectionController OnPlay", "frames 12");
+        Assert.Equal("First", Application.loadedLevelName);
+        Assert.True(Shown("UnLockSDKController"));
+        Assert.Equal("Cars2", Get<SpriteRenderer>("Car").sprite.name);
+        Assert.Equal("Cars2", Get<SpriteRenderer>("shadow").sprite.name);
+        Assert.Equal("StartStage(" + UnLockSDKController.GAMENAME + "|1|第1关|2500)", LastCall);
+        Play("tap", "tap", "enter Border");
+        Assert.Equal("PassStage(" + UnLockSDKController.GAMENAME + "|1|第1关|2500)", AndroidJavaObject.Calls[^2]);
+        Assert.Equal("CallIntAds(20033_mission_end_interstitialspic|1)", LastCall);
+        Assert.False(Shown("pause"));
+    }
+
+    [Fact]
     public void TheEffectsFollowTheSpectrumChangeColourSpinAndOneObjectOutlivesTheScene()
     {
         Open("Menu1");
