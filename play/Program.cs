@@ -182,6 +182,8 @@ public static class Program
                     AudioSource audio => audio.isPlaying ? " playing(" + audio.plays + " plays)" : " silent",
                     Animator animator => " animator" + (animator.enabled ? "" : "(off)") + "{" + string.Join(", ", animator.values.Select(v => v.Key + "=" + v.Value)) + "}",
                     Rigidbody2D body => " velocity" + body.velocity,
+                    TrailRenderer trail => " material" + trail.material.color,
+                    MenuControl menu => " borderMat" + menu.borderMat.color,
                     _ => "",
                 };
             }

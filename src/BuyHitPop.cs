@@ -22,6 +22,7 @@ public class BuyHitPop : MonoBehaviour
                 break;
         }
         iTween.ScaleTo(gameObject, new Vector3(1, 1, 1), 0.5f);
+        CancelInvoke("close");
         Invoke("close", 2f);
     }
 

@@ -139,7 +139,10 @@ namespace UnityEngine
         internal bool started;
 
         /// <summary>Calls the method after time seconds of scaled time, at the earliest on the next frame.</summary>
-        public void Invoke(string methodName, float time) => StartCoroutine(InvokeLater(methodName, time));
+        public void Invoke(string methodName, float time) => Engine.StartRoutine(this, InvokeLater(methodName, time), methodName);
+
+        /// <summary>Cancels this script's pending Invokes of the method.</summary>
+        public void CancelInvoke(string methodName) => Engine.CancelInvoke(this, methodName);
 
         IEnumerator InvokeLater(string methodName, float time)
         {
@@ -218,6 +221,7 @@ namespace UnityEngine
             public IEnumerator steps;
             public int frame;
             public double resumeAt;
+            public string invoked;
         }
 
         /// <summary>The objects of the loaded scene and those kept from earlier ones, in the order made.</summary>
@@ -323,12 +327,15 @@ namespace UnityEngine
             }
         }
 
-        internal static void StartRoutine(MonoBehaviour owner, IEnumerator steps)
+        internal static void StartRoutine(MonoBehaviour owner, IEnumerator steps, string invoked = null)
         {
-            var routine = new Routine { owner = owner, steps = steps };
+            var routine = new Routine { owner = owner, steps = steps, invoked = invoked };
             routines.Add(routine);
             Step(routine);
         }
+
+        internal static void CancelInvoke(MonoBehaviour owner, string methodName) =>
+            routines.RemoveAll(r => r.owner == owner && r.invoked == methodName);
 
         static void Step(Routine routine)
         {

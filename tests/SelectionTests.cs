@@ -67,6 +67,15 @@ public class SelectionTests : GameTest
     }
 
     [Fact]
+    public void ASecondMessageStaysItsFullTwoSeconds()
+    {
+        ToSelection();
+        Play("click MySelectionController carSelected 4", "click MySelectionController unlockViaKeys", "frames 29",
+            "click MySelectionController unlockViaKeys", "frames 44");
+        Assert.Equal(Vector3.one, Scale("buyHitPop"));
+    }
+
+    [Fact]
     public void MoneyBuysACarFromFiftyFiveForFifteenHundredAndTooLittleChangesNothing()
     {
         PlayerPrefs.SetInt("TotalScore", 2000);
