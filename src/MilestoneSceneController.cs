@@ -116,11 +116,11 @@ public class MilestoneSceneController : MonoBehaviour
         {
             if (EventSystem.current.currentSelectedGameObject != null)
             {
-                // Clicks on a selected Text or Image close the pop-up only when the EventSystem's
-                // own tag is "keys"; any other click closes it.
+                // Clicks on a selected Text or Image close the pop-up only when that object's tag
+                // is "keys"; any other click closes it.
                 if (EventSystem.current.currentSelectedGameObject.GetComponent<Text>() != null || EventSystem.current.currentSelectedGameObject.GetComponent<Image>() != null)
                 {
-                    if (EventSystem.current.tag == "keys")
+                    if (EventSystem.current.currentSelectedGameObject.tag == "keys")
                     {
                         close_pop_up();
                     }

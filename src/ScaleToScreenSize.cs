@@ -19,7 +19,6 @@ public class ScaleToScreenSize : MonoBehaviour {
 	void Update () {
 		height = bgcam.orthographicSize * 2;
 		width = height * Screen.width / Screen.height;
-		// Each frame the scale is height by height, a square, which replaces the Start scale.
-		transform.localScale = new Vector3(height,height ,1);
+		transform.localScale = new Vector3(width,height ,1);
 	}
 }

@@ -123,9 +123,9 @@ public class UnLockSDKController : MonoBehaviour
 	{
 		Debug.Log("===>>AndroidLoginFinish,loginType:" + loginType);
 		
-		// Set to true on any callback, whatever loginType value is passed, including the error
-		// code -1.
-		is_OnLinkLogin = true;
+		// Only 2 (logged in) marks the login done; an error or a login still under way leaves it
+		// to be sent again.
+		if (loginType == "2") is_OnLinkLogin = true;
 		is_ShowResumeAds = true;
 	}
 	

@@ -255,7 +255,7 @@ public class RunTests : GameTest
     public void TheBackgroundFitsTheCameraAndScrollsAtTheCarsSpeed()
     {
         Open("Help");
-        Assert.Equal(new Vector3(10, 10, 1), Scale("Background"));
+        Assert.Equal(new Vector3(10f * 720 / 1280, 10, 1), Scale("Background"));
         Play("tap", "tap");
         float y = Find("Background").transform.position.y;
         Play("frames 3");
