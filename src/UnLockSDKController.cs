@@ -45,8 +45,8 @@ public class UnLockSDKController : MonoBehaviour
 		// Cleared before every call into Android and set back only by AndroidLoginFinish or
 		// AndroidShowAdsResult, so it stays false if no result ever comes back.
 		is_ShowResumeAds = false;
-		AndroidJavaClass ajc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-        AndroidJavaObject jo = ajc.GetStatic<AndroidJavaObject>("currentActivity");
+		using AndroidJavaClass ajc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
+        using AndroidJavaObject jo = ajc.GetStatic<AndroidJavaObject>("currentActivity");
 		jo.Call("CallOneLinkAdsLogin", loginType);  
 							
 	}
@@ -60,8 +60,8 @@ public class UnLockSDKController : MonoBehaviour
 		// The Android side receives one string, so tag and showType are joined with "|"; a tag
 		// containing "|" would shift the split, e.g. "a|b" with "Refilled" becomes "a|b|Refilled".
 		string paramsStr = tag + "|" + showType;
-		AndroidJavaClass ajc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-        AndroidJavaObject jo = ajc.GetStatic<AndroidJavaObject>("currentActivity");
+		using AndroidJavaClass ajc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
+        using AndroidJavaObject jo = ajc.GetStatic<AndroidJavaObject>("currentActivity");
 		jo.Call("CallIntAds", paramsStr);  
 	}
 	
@@ -72,8 +72,8 @@ public class UnLockSDKController : MonoBehaviour
 		Debug.Log("ShowIntAds,tag：" + tag + ",showType:" + showType);	
 		is_ShowResumeAds = false;
 		string paramsStr = tag + "|" + showType;
-		AndroidJavaClass ajc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-        AndroidJavaObject jo = ajc.GetStatic<AndroidJavaObject>("currentActivity");
+		using AndroidJavaClass ajc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
+        using AndroidJavaObject jo = ajc.GetStatic<AndroidJavaObject>("currentActivity");
 		jo.Call("CallVideoAds", paramsStr);  	
 	}
 	
@@ -84,8 +84,8 @@ public class UnLockSDKController : MonoBehaviour
 		Debug.Log("ShowOfferWallAds,tag：" + tag + ",showType:" + showType);	
 		is_ShowResumeAds = false;
 		string paramsStr = tag + "|" + showType;
-		AndroidJavaClass ajc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-        AndroidJavaObject jo = ajc.GetStatic<AndroidJavaObject>("currentActivity");
+		using AndroidJavaClass ajc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
+        using AndroidJavaObject jo = ajc.GetStatic<AndroidJavaObject>("currentActivity");
 		jo.Call("CallOfferWallAds", paramsStr);  	
 	}
 	
@@ -96,16 +96,16 @@ public class UnLockSDKController : MonoBehaviour
 		Debug.Log("ShowRewardVideoAds,tag：" + tag + ",showType:" + showType);	
 		is_ShowResumeAds = false;
 		string paramsStr = tag + "|" + showType;
-		AndroidJavaClass ajc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-        AndroidJavaObject jo = ajc.GetStatic<AndroidJavaObject>("currentActivity");
+		using AndroidJavaClass ajc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
+        using AndroidJavaObject jo = ajc.GetStatic<AndroidJavaObject>("currentActivity");
 		jo.Call("CallRewardedVideoAds", paramsStr);  	
 	}
 	//调用解锁广告--报备统计关卡进入
 	public void StartStageReport(string reportMsg)
 	{
 		Debug.Log("StartStageReport,reportMsg:" + reportMsg);
-		AndroidJavaClass ajc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-        AndroidJavaObject jo = ajc.GetStatic<AndroidJavaObject>("currentActivity");
+		using AndroidJavaClass ajc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
+        using AndroidJavaObject jo = ajc.GetStatic<AndroidJavaObject>("currentActivity");
 		jo.Call("StartStage", reportMsg);  
 	}
 	
@@ -113,8 +113,8 @@ public class UnLockSDKController : MonoBehaviour
 	public void PassStageReport(string reportMsg)
 	{
 		Debug.Log("PassStageReport,reportMsg:" + reportMsg);
-		AndroidJavaClass ajc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-        AndroidJavaObject jo = ajc.GetStatic<AndroidJavaObject>("currentActivity");
+		using AndroidJavaClass ajc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
+        using AndroidJavaObject jo = ajc.GetStatic<AndroidJavaObject>("currentActivity");
 		jo.Call("PassStage", reportMsg); 	
 	}
 	
